@@ -167,6 +167,9 @@ namespace Zalvolor.Eva.Tests
             // Sun 8h, Mon exception 0, Tue 8h (08:30-12:30 and 13:30-17:30), Wed and Thu exception
             // 0, Fri non-working 0, and Sat 00:00-01:00 gives 1h. The total is 8 + 8 + 1 = 17h.
             Assert.AreEqual(new TimeSpan(17, 0, 0), c.PeriodoUtil(new DateTime(2007, 9, 2, 9, 0, 0), new DateTime(2007, 9, 8, 22, 0, 0)), "semana completa com excecoes");
+            // 14 October is a Sunday inside the working exception, whose 01:00-14:00 replaces the
+            // weekly 8h: 13h.
+            Assert.AreEqual(new TimeSpan(13, 0, 0), c.PeriodoUtil(new DateTime(2007, 10, 14, 0, 0, 0), new DateTime(2007, 10, 15, 0, 0, 0)), "excecao com periodo util");
         }
     }
 }

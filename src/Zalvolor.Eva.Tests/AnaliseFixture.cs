@@ -45,8 +45,8 @@ namespace Zalvolor.Eva.Tests
                 args.AddParam("VACObjetivoSuperior", String.Empty, 0);
 
                 XmlDocument obj = new XmlDocument();
-                transform.Load(@"C:\Users\Developer\Documents\Visual Studio 2005\Projects\Zalvolor.Eva\Zalvolor.Eva\Importacao\MicrosoftProject.xslt");
-                transform.Transform(@"C:\Users\Developer\Documents\Visual Studio 2005\Projects\Zalvolor.Eva\Zalvolor.Eva\Testes\EMC8.xml", null, s);
+                transform.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Importacao", "MicrosoftProject.xslt"));
+                transform.Transform(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Testes", "EMC8.xml"), args, s);
                 // Rewind after the transform writes; otherwise Load starts reading at the end of
                 // the stream and finds no root element.
                 s.Position = 0;
@@ -54,6 +54,15 @@ namespace Zalvolor.Eva.Tests
                 // Processar works on the converted document, not on the raw scheduling export.
                 Analise a = new Analise(doc);
                 a.Processar();
+
+                XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
+                nsmgr.AddNamespace("eva", "urn:zalvolor.br/2007/eva");
+                Assert.AreEqual("640000", doc.SelectSingleNode("/eva:Project/eva:Objetivo/eva:PV", nsmgr).InnerText, "PV");
+                Assert.AreEqual("0.9375", doc.SelectSingleNode("/eva:Project/eva:Objetivo/eva:SPI", nsmgr).InnerText, "SPI");
+                Assert.AreEqual("0.8", doc.SelectSingleNode("/eva:Project/eva:Objetivo/eva:CPI", nsmgr).InnerText, "CPI");
+                Assert.AreEqual("1500000", doc.SelectSingleNode("/eva:Project/eva:Objetivo/eva:EAC", nsmgr).InnerText, "EAC");
+                Assert.AreEqual("-300000", doc.SelectSingleNode("/eva:Project/eva:Objetivo/eva:VAC", nsmgr).InnerText, "VAC");
+                Assert.AreEqual("0", doc.SelectSingleNode("/eva:Project/eva:ObjetivoSuperior/eva:BAC", nsmgr).InnerText, "BAC do objetivo superior");
             }
         }
     }
