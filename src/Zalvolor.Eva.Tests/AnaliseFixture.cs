@@ -44,7 +44,6 @@ namespace Zalvolor.Eva.Tests
                 args.AddParam("EACObjetivoSuperior", String.Empty, 0);
                 args.AddParam("VACObjetivoSuperior", String.Empty, 0);
 
-                XmlDocument obj = new XmlDocument();
                 transform.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Importacao", "MicrosoftProject.xslt"));
                 transform.Transform(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Testes", "EMC8.xml"), args, s);
                 // Rewind after the transform writes; otherwise Load starts reading at the end of
